@@ -115,7 +115,7 @@ namespace Interop.Office.Core
 			// Image.FromFile throws if the file is missing, so the null check after it never takes
 			// the other branch. The form is sized to the image plus room for the bottom row of
 			// controls.
-			Image image = Image.FromFile(beltStartPath + "IMG\\" + iType + ".gif");
+			Image image = Image.FromFile((beltStartPath + "IMG\\" + iType + ".gif").Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			if (image != null)
 			{
 				pictureBox1.Width = image.Width;
@@ -890,7 +890,7 @@ namespace Interop.Office.Core
 
 		private void Chain_B_DX_Load(object sender, EventArgs e)
 		{
-			Image image = Image.FromFile(beltStartPath + "IMG\\" + iType + ".jpg");
+			Image image = Image.FromFile((beltStartPath + "IMG\\" + iType + ".jpg").Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			if (image != null)
 			{
 				pictureBox1.Width = image.Width;
