@@ -46,6 +46,7 @@ namespace Interop.Office.Core
 		[Theory]
 		[InlineData(1, "3", "100", "16A")]
 		[InlineData(2, "3", "1000", "08B")]
+		[InlineData(4, "4", "16", "油池润滑或油盘飞溅润滑")]
 		public void PointOnChartGivesArea(int type, string value1, string value2, string expected)
 		{
 			Assert.Equal(expected, Read(new Chain_B_DX(type, value1, value2)));
@@ -62,6 +63,7 @@ namespace Interop.Office.Core
 		[InlineData(1, "0.05", "100")]
 		[InlineData(1, "700", "100")]
 		[InlineData(1, "abc", "100")]
+		[InlineData(4, "25", "16")]
 		public void ValueOffChartGivesNoResult(int type, string value1, string value2)
 		{
 			Assert.Equal("", Read(new Chain_B_DX(type, value1, value2)));
