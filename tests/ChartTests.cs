@@ -68,5 +68,12 @@ namespace Interop.Office.Core
 		{
 			Assert.Equal("", Read(new Chain_B_DX(type, value1, value2)));
 		}
+
+		[Fact]
+		public void FactorIsReadOffCurve()
+		{
+			Assert.InRange(float.Parse(Read(new Chain_C_f2(25))), 0.71f, 0.77f);
+			Assert.Equal("", Read(new Chain_C_f2(70)));
+		}
 	}
 }
