@@ -13,8 +13,8 @@ namespace Interop.Office.Core
 		}
 
 		/// <summary>
-		/// Shows the dialog as the start does, raises the picture box's MouseMove, then the given
-		/// clicks, and returns the result text.
+		/// Shows the dialog, created as the start creates it, raises the picture box's MouseMove,
+		/// then the given clicks, and returns the result text.
 		/// </summary>
 		private static string Read(Form dialog, params int[] clickXY)
 		{
