@@ -739,6 +739,10 @@ namespace Interop.Office.Core
 			{
 				components.Dispose();
 			}
+			if (disposing && pictureBox1.Image != null)
+			{
+				pictureBox1.Image.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 
@@ -1075,6 +1079,10 @@ namespace Interop.Office.Core
 			if (disposing && components != null)
 			{
 				components.Dispose();
+			}
+			if (disposing && pictureBox1.Image != null)
+			{
+				pictureBox1.Image.Dispose();
 			}
 			base.Dispose(disposing);
 		}

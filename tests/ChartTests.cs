@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -67,6 +68,19 @@ namespace Interop.Office.Core
 		public void ValueOffChartGivesNoResult(int type, string value1, string value2)
 		{
 			Assert.Equal("", Read(new Chain_B_DX(type, value1, value2)));
+		}
+
+		[Fact]
+		public void ClosingDialogReleasesChart()
+		{
+			foreach (Form dialog in new Form[] { new Chain_B_DX(1, "3", "100"), new Chain_C_f2(25) })
+			{
+				PictureBox pictureBox = (PictureBox)dialog.Controls["pictureBox1"];
+				dialog.Show();
+				Image image = pictureBox.Image;
+				dialog.Close();
+				Assert.Throws<ArgumentException>(() => image.Width);
+			}
 		}
 
 		[Fact]
