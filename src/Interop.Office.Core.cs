@@ -130,7 +130,7 @@ namespace Interop.Office.Core
 				Text = "请点击 链条速度为:" + s_Pd + "  链号为: " + s_V1 + " 的点!";
 				label1.Text = "您选择的润滑方式:";
 			}
-			StringOperate.smethod_1(FindForm());
+			StringOperate.CenterForm(FindForm());
 		}
 
 		/// <summary>
@@ -904,7 +904,7 @@ namespace Interop.Office.Core
 				pictureBox1.Image = image;
 			}
 			Text = "根据齿轮的齿数: " + i_Z1 + "选择相应的值!";
-			StringOperate.smethod_1(FindForm());
+			StringOperate.CenterForm(FindForm());
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace Interop.Office.Core
 		/// Puts a dialog that has just been resized back in the middle of its owner, or of the
 		/// screen's working area when it has none.
 		/// </summary>
-		internal static void smethod_1(Form form)
+		internal static void CenterForm(Form form)
 		{
 			Rectangle area = (form.Owner != null) ? form.Owner.Bounds : Screen.FromControl(form).WorkingArea;
 			form.Location = new Point(area.X + (area.Width - form.Width) / 2, area.Y + (area.Height - form.Height) / 2);
