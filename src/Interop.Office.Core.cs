@@ -41,7 +41,7 @@ namespace Interop.Office.Core
 
 		internal ComboBox txtB_Result;
 
-		internal string beltStartPath
+		internal string chainStartPath
 		{
 			get
 			{
@@ -115,7 +115,7 @@ namespace Interop.Office.Core
 			// Image.FromFile throws if the file is missing, so the null check after it never takes
 			// the other branch. The form is sized to the image plus room for the bottom row of
 			// controls.
-			Image image = Image.FromFile((beltStartPath + "IMG\\" + iType + ".gif").Replace('\\', System.IO.Path.DirectorySeparatorChar));
+			Image image = Image.FromFile((chainStartPath + "IMG\\" + iType + ".gif").Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			if (image != null)
 			{
 				pictureBox1.Width = image.Width;
@@ -877,7 +877,7 @@ namespace Interop.Office.Core
 
 		private TextBox txt_y;
 
-		internal string beltStartPath
+		internal string chainStartPath
 		{
 			get
 			{
@@ -892,9 +892,9 @@ namespace Interop.Office.Core
 			this.i_Z1 = i_Z1;
 		}
 
-		private void Chain_B_DX_Load(object sender, EventArgs e)
+		private void Chain_C_f2_Load(object sender, EventArgs e)
 		{
-			Image image = Image.FromFile((beltStartPath + "IMG\\" + iType + ".jpg").Replace('\\', System.IO.Path.DirectorySeparatorChar));
+			Image image = Image.FromFile((chainStartPath + "IMG\\" + iType + ".jpg").Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			if (image != null)
 			{
 				pictureBox1.Width = image.Width;
@@ -1176,7 +1176,7 @@ namespace Interop.Office.Core
 			base.ShowInTaskbar = false;
 			base.StartPosition = FormStartPosition.CenterParent;
 			Text = "第二步:选择带型(根据功率和转速单击相应的区域)";
-			base.Load += new EventHandler(Chain_B_DX_Load);
+			base.Load += new EventHandler(Chain_C_f2_Load);
 			((System.ComponentModel.ISupportInitialize)pictureBox1).EndInit();
 			ResumeLayout(false);
 			PerformLayout();
