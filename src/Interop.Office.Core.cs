@@ -348,7 +348,7 @@ namespace Interop.Office.Core
 		/// match its pixel array entry for entry. The result is drawn as red guide lines, and the
 		/// crossing point is passed to the click handler.
 		/// </summary>
-		private void GetPoint_A(string str_n1, string str_ka)
+		private void GetPoint_A(string yText, string xText)
 		{
 			float[] yValues = new float[10]
 			{
@@ -363,7 +363,7 @@ namespace Interop.Office.Core
 				500f,
 				600f
 			};
-			int[] pointx = new int[10]
+			int[] yPoints = new int[10]
 			{
 				277,
 				239,
@@ -405,7 +405,7 @@ namespace Interop.Office.Core
 			int pointX = 0;
 			try
 			{
-				float value = Convert.ToSingle(str_n1);
+				float value = Convert.ToSingle(yText);
 				// The first tick at or above the value gives the upper end. A value at or below
 				// the first tick makes lower equal -1, and the index throws. Values above the last
 				// tick find no entry. In both cases pointY stays 0.
@@ -419,8 +419,8 @@ namespace Interop.Office.Core
 					int lower = i - 1;
 					float upperValue = yValues[upper];
 					float lowerValue = yValues[lower];
-					int upperPoint = pointx[upper];
-					int lowerPoint = pointx[lower];
+					int upperPoint = yPoints[upper];
+					int lowerPoint = yPoints[lower];
 					// Example: 2 lies between ticks 1 (pixel 211) and 5 (pixel 167), so pointY =
 					// 167 + 44 * (2 - 5) / (1 - 5) = 200.
 					pointY = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
@@ -436,7 +436,7 @@ namespace Interop.Office.Core
 			int countX = xValues.Length;
 			try
 			{
-				float value = Convert.ToSingle(str_ka);
+				float value = Convert.ToSingle(xText);
 				for (int j = 0; j < countX; j++)
 				{
 					if (!(value <= xValues[j]))
@@ -473,7 +473,7 @@ namespace Interop.Office.Core
 		/// Uses the same axis tables as GetPoint_A. The chart for type 2 must therefore share the
 		/// same axis layout.
 		/// </summary>
-		private void GetPoint_B(string str_n1, string str_ka)
+		private void GetPoint_B(string yText, string xText)
 		{
 			float[] yValues = new float[10]
 			{
@@ -488,7 +488,7 @@ namespace Interop.Office.Core
 				500f,
 				600f
 			};
-			int[] pointx = new int[10]
+			int[] yPoints = new int[10]
 			{
 				277,
 				239,
@@ -530,7 +530,7 @@ namespace Interop.Office.Core
 			int pointX = 0;
 			try
 			{
-				float value = Convert.ToSingle(str_n1);
+				float value = Convert.ToSingle(yText);
 				for (int i = 0; i < countY; i++)
 				{
 					if (!(value <= yValues[i]))
@@ -541,8 +541,8 @@ namespace Interop.Office.Core
 					int lower = i - 1;
 					float upperValue = yValues[upper];
 					float lowerValue = yValues[lower];
-					int upperPoint = pointx[upper];
-					int lowerPoint = pointx[lower];
+					int upperPoint = yPoints[upper];
+					int lowerPoint = yPoints[lower];
 					pointY = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
 					Graphics graphics = pictureBox1.CreateGraphics();
 					graphics.DrawLine(new Pen(Color.Red), new Point(54, pointY), new Point(471, pointY));
@@ -556,7 +556,7 @@ namespace Interop.Office.Core
 			int countX = xValues.Length;
 			try
 			{
-				float value = Convert.ToSingle(str_ka);
+				float value = Convert.ToSingle(xText);
 				for (int j = 0; j < countX; j++)
 				{
 					if (!(value <= xValues[j]))
@@ -589,7 +589,7 @@ namespace Interop.Office.Core
 		/// Lubrication chart: the vertical axis is for chain speed and the horizontal axis is for
 		/// chain number. The tables cover a taller image, from pixel 13 to 569.
 		/// </summary>
-		private void GetPoint_D(string str_n1, string str_ka)
+		private void GetPoint_D(string yText, string xText)
 		{
 			float[] yValues = new float[23]
 			{
@@ -617,7 +617,7 @@ namespace Interop.Office.Core
 				15f,
 				20f
 			};
-			int[] pointx = new int[23]
+			int[] yPoints = new int[23]
 			{
 				569,
 				541,
@@ -678,7 +678,7 @@ namespace Interop.Office.Core
 			int pointX = 0;
 			try
 			{
-				float value = Convert.ToSingle(str_n1);
+				float value = Convert.ToSingle(yText);
 				for (int i = 0; i < countY; i++)
 				{
 					if (!(value <= yValues[i]))
@@ -689,8 +689,8 @@ namespace Interop.Office.Core
 					int lower = i - 1;
 					float upperValue = yValues[upper];
 					float lowerValue = yValues[lower];
-					int upperPoint = pointx[upper];
-					int lowerPoint = pointx[lower];
+					int upperPoint = yPoints[upper];
+					int lowerPoint = yPoints[lower];
 					pointY = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
 					Graphics graphics = pictureBox1.CreateGraphics();
 					graphics.DrawLine(new Pen(Color.Red), new Point(54, pointY), new Point(428, pointY));
@@ -704,7 +704,7 @@ namespace Interop.Office.Core
 			int countX = xValues.Length;
 			try
 			{
-				float value = Convert.ToSingle(str_ka);
+				float value = Convert.ToSingle(xText);
 				for (int j = 0; j < countX; j++)
 				{
 					if (!(value <= xValues[j]))
@@ -953,9 +953,9 @@ namespace Interop.Office.Core
 		/// found, or if the count is outside 10 to 60. A count of exactly 10 makes lower equal -1,
 		/// which throws and is swallowed.
 		/// </summary>
-		private void GetPoint_C(string str_n1)
+		private void GetPoint_C(string teethText)
 		{
-			float[] pointy = new float[12]
+			float[] factorValues = new float[12]
 			{
 				0.35f,
 				0.4f,
@@ -1006,7 +1006,7 @@ namespace Interop.Office.Core
 			int count = teethValues.Length;
 			try
 			{
-				float teeth = Convert.ToSingle(str_n1);
+				float teeth = Convert.ToSingle(teethText);
 				for (int i = 0; i < count; i++)
 				{
 					if (!(teeth <= teethValues[i]))
@@ -1040,7 +1040,7 @@ namespace Interop.Office.Core
 						graphics.DrawLine(new Pen(Color.Red), new Point(x, y), new Point(x, 345));
 						graphics.DrawLine(new Pen(Color.Red), new Point(x, y), new Point(90, y));
 						graphics.Dispose();
-						int countY = pointy.Length;
+						int countY = factorValues.Length;
 						// yPoints falls as the factor rises, so the first entry below y marks the
 						// upper factor. A y at or above 345 finds nothing, and a y at or below 345
 						// on the first entry throws on k - 1.
@@ -1052,8 +1052,8 @@ namespace Interop.Office.Core
 							}
 							upperPoint = yPoints[k];
 							lowerPoint = yPoints[k - 1];
-							float upperFactor = pointy[k];
-							float lowerFactor = pointy[k - 1];
+							float upperFactor = factorValues[k];
+							float lowerFactor = factorValues[k - 1];
 							float factorRange = upperFactor - lowerFactor;
 							float pixelRange = (float)upperPoint - (float)lowerPoint;
 							float pixelOffset = (float)upperPoint - (float)y;
