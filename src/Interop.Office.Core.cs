@@ -172,7 +172,7 @@ namespace Interop.Office.Core
 					}
 					// attempts++ is evaluated only while the result is still empty. Starting from
 					// 1, this gives at most 10 pixel reads.
-					if (!(txtB_Result.Text == "") || attempts++ >= 10)
+					if (txtB_Result.Text != "" || attempts++ >= 10)
 					{
 						break;
 					}
@@ -400,7 +400,6 @@ namespace Interop.Office.Core
 				385,
 				471
 			};
-			int countY = yValues.Length;
 			int pointY = 0;
 			int pointX = 0;
 			try
@@ -409,7 +408,7 @@ namespace Interop.Office.Core
 				// The first tick at or above the value gives the upper end. A value at or below
 				// the first tick makes lower equal -1, and the index throws. Values above the last
 				// tick find no entry. In both cases pointY stays 0.
-				for (int i = 0; i < countY; i++)
+				for (int i = 0; i < yValues.Length; i++)
 				{
 					if (!(value <= yValues[i]))
 					{
@@ -423,7 +422,7 @@ namespace Interop.Office.Core
 					int lowerPoint = yPoints[lower];
 					// Example: 2 lies between ticks 1 (pixel 211) and 5 (pixel 167), so pointY =
 					// 167 + 44 * (2 - 5) / (1 - 5) = 200.
-					pointY = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
+					pointY = Convert.ToInt16(upperPoint + (lowerPoint - upperPoint) * (value - upperValue) / (lowerValue - upperValue));
 					Graphics graphics = pictureBox1.CreateGraphics();
 					graphics.DrawLine(new Pen(Color.Red), new Point(54, pointY), new Point(471, pointY));
 					graphics.Dispose();
@@ -433,11 +432,10 @@ namespace Interop.Office.Core
 			catch
 			{
 			}
-			int countX = xValues.Length;
 			try
 			{
 				float value = Convert.ToSingle(xText);
-				for (int j = 0; j < countX; j++)
+				for (int j = 0; j < xValues.Length; j++)
 				{
 					if (!(value <= xValues[j]))
 					{
@@ -451,7 +449,7 @@ namespace Interop.Office.Core
 					int lowerPoint = xPoints[lower];
 					// Example: 20 lies between 10 (pixel 164) and 36 (pixel 223), so pointX = 223
 					// - 59 * 16 / 26 = 186.7. Convert.ToInt16 rounds this to 187.
-					pointX = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
+					pointX = Convert.ToInt16(upperPoint + (lowerPoint - upperPoint) * (value - upperValue) / (lowerValue - upperValue));
 					Graphics graphics = pictureBox1.CreateGraphics();
 					graphics.DrawLine(new Pen(Color.Red), new Point(pointX, 26), new Point(pointX, 277));
 					graphics.Dispose();
@@ -525,13 +523,12 @@ namespace Interop.Office.Core
 				385,
 				471
 			};
-			int countY = yValues.Length;
 			int pointY = 0;
 			int pointX = 0;
 			try
 			{
 				float value = Convert.ToSingle(yText);
-				for (int i = 0; i < countY; i++)
+				for (int i = 0; i < yValues.Length; i++)
 				{
 					if (!(value <= yValues[i]))
 					{
@@ -543,7 +540,7 @@ namespace Interop.Office.Core
 					float lowerValue = yValues[lower];
 					int upperPoint = yPoints[upper];
 					int lowerPoint = yPoints[lower];
-					pointY = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
+					pointY = Convert.ToInt16(upperPoint + (lowerPoint - upperPoint) * (value - upperValue) / (lowerValue - upperValue));
 					Graphics graphics = pictureBox1.CreateGraphics();
 					graphics.DrawLine(new Pen(Color.Red), new Point(54, pointY), new Point(471, pointY));
 					graphics.Dispose();
@@ -553,11 +550,10 @@ namespace Interop.Office.Core
 			catch
 			{
 			}
-			int countX = xValues.Length;
 			try
 			{
 				float value = Convert.ToSingle(xText);
-				for (int j = 0; j < countX; j++)
+				for (int j = 0; j < xValues.Length; j++)
 				{
 					if (!(value <= xValues[j]))
 					{
@@ -569,7 +565,7 @@ namespace Interop.Office.Core
 					float lowerValue = xValues[lower];
 					int upperPoint = xPoints[upper];
 					int lowerPoint = xPoints[lower];
-					pointX = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
+					pointX = Convert.ToInt16(upperPoint + (lowerPoint - upperPoint) * (value - upperValue) / (lowerValue - upperValue));
 					Graphics graphics = pictureBox1.CreateGraphics();
 					graphics.DrawLine(new Pen(Color.Red), new Point(pointX, 26), new Point(pointX, 277));
 					graphics.Dispose();
@@ -673,13 +669,12 @@ namespace Interop.Office.Core
 				400,
 				428
 			};
-			int countY = yValues.Length;
 			int pointY = 0;
 			int pointX = 0;
 			try
 			{
 				float value = Convert.ToSingle(yText);
-				for (int i = 0; i < countY; i++)
+				for (int i = 0; i < yValues.Length; i++)
 				{
 					if (!(value <= yValues[i]))
 					{
@@ -691,7 +686,7 @@ namespace Interop.Office.Core
 					float lowerValue = yValues[lower];
 					int upperPoint = yPoints[upper];
 					int lowerPoint = yPoints[lower];
-					pointY = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
+					pointY = Convert.ToInt16(upperPoint + (lowerPoint - upperPoint) * (value - upperValue) / (lowerValue - upperValue));
 					Graphics graphics = pictureBox1.CreateGraphics();
 					graphics.DrawLine(new Pen(Color.Red), new Point(54, pointY), new Point(428, pointY));
 					graphics.Dispose();
@@ -701,11 +696,10 @@ namespace Interop.Office.Core
 			catch
 			{
 			}
-			int countX = xValues.Length;
 			try
 			{
 				float value = Convert.ToSingle(xText);
-				for (int j = 0; j < countX; j++)
+				for (int j = 0; j < xValues.Length; j++)
 				{
 					if (!(value <= xValues[j]))
 					{
@@ -717,7 +711,7 @@ namespace Interop.Office.Core
 					float lowerValue = xValues[lower];
 					int upperPoint = xPoints[upper];
 					int lowerPoint = xPoints[lower];
-					pointX = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (value - upperValue) / (lowerValue - upperValue));
+					pointX = Convert.ToInt16(upperPoint + (lowerPoint - upperPoint) * (value - upperValue) / (lowerValue - upperValue));
 					Graphics graphics = pictureBox1.CreateGraphics();
 					graphics.DrawLine(new Pen(Color.Red), new Point(pointX, 13), new Point(pointX, 569));
 					graphics.Dispose();
@@ -921,12 +915,9 @@ namespace Interop.Office.Core
 			if (bitmap != null)
 			{
 				Color pixel = bitmap.GetPixel(x, y);
-				int r = pixel.R;
-				int g = pixel.G;
-				int b = pixel.B;
-				textR.Text = r.ToString();
-				textG.Text = g.ToString();
-				textB.Text = b.ToString();
+				textR.Text = pixel.R.ToString();
+				textG.Text = pixel.G.ToString();
+				textB.Text = pixel.B.ToString();
 			}
 		}
 
@@ -935,7 +926,7 @@ namespace Interop.Office.Core
 		/// </summary>
 		private void pictureBox1_MouseMove(object sender, MouseEventArgs e)
 		{
-			if (iType != 1 && iType != 2 && iType == 3)
+			if (iType == 3)
 			{
 				GetPoint_C(i_Z1.ToString());
 			}
@@ -1003,11 +994,10 @@ namespace Interop.Office.Core
 				340,
 				370
 			};
-			int count = teethValues.Length;
 			try
 			{
 				float teeth = Convert.ToSingle(teethText);
-				for (int i = 0; i < count; i++)
+				for (int i = 0; i < teethValues.Length; i++)
 				{
 					if (!(teeth <= teethValues[i]))
 					{
@@ -1021,32 +1011,28 @@ namespace Interop.Office.Core
 					int lowerPoint = xPoints[lower];
 					// Example: 25 teeth lie between 20 (pixel 200) and 30 (pixel 260), so x = 260
 					// - 60 * 5 / 10 = 230.
-					int x = Convert.ToInt16((float)upperPoint + ((float)lowerPoint - (float)upperPoint) * (teeth - upperValue) / (lowerValue - upperValue));
+					int x = Convert.ToInt16(upperPoint + (lowerPoint - upperPoint) * (teeth - upperValue) / (lowerValue - upperValue));
 					Bitmap bitmap = (Bitmap)pictureBox1.Image;
 					if (bitmap == null)
 					{
 						break;
 					}
-					for (int j = 14; j < 345; j++)
+					for (int y = 14; y < 345; y++)
 					{
-						Color pixel = bitmap.GetPixel(x, j);
-						byte r = pixel.R;
-						if (r <= 248)
+						if (bitmap.GetPixel(x, y).R <= 248)
 						{
 							continue;
 						}
-						int y = j;
 						Graphics graphics = pictureBox1.CreateGraphics();
 						graphics.DrawLine(new Pen(Color.Red), new Point(x, y), new Point(x, 345));
 						graphics.DrawLine(new Pen(Color.Red), new Point(x, y), new Point(90, y));
 						graphics.Dispose();
-						int countY = factorValues.Length;
 						// yPoints falls as the factor rises, so the first entry below y marks the
 						// upper factor. A y at or above 345 finds nothing, and a y at or below 345
 						// on the first entry throws on k - 1.
-						for (int k = 0; k < countY; k++)
+						for (int k = 0; k < factorValues.Length; k++)
 						{
-							if (!((float)y > (float)yPoints[k]))
+							if (y <= yPoints[k])
 							{
 								continue;
 							}
@@ -1055,8 +1041,8 @@ namespace Interop.Office.Core
 							float upperFactor = factorValues[k];
 							float lowerFactor = factorValues[k - 1];
 							float factorRange = upperFactor - lowerFactor;
-							float pixelRange = (float)upperPoint - (float)lowerPoint;
-							float pixelOffset = (float)upperPoint - (float)y;
+							float pixelRange = upperPoint - lowerPoint;
+							float pixelOffset = upperPoint - y;
 							// Example: y = 250 lies between 236 (factor 0.7) and 260 (factor 0.6),
 							// so factor = 0.7 - 0.1 * 14 / 24, which rounds to 0.64.
 							float factor = upperFactor - factorRange * pixelOffset / pixelRange;
