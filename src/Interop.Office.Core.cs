@@ -1027,9 +1027,9 @@ namespace Interop.Office.Core
 						graphics.DrawLine(new Pen(Color.Red), new Point(x, y), new Point(x, 345));
 						graphics.DrawLine(new Pen(Color.Red), new Point(x, y), new Point(90, y));
 						graphics.Dispose();
-						// yPoints falls as the factor rises, so the first entry below y marks the
-						// upper factor. A y at or above 345 finds nothing, and a y at or below 345
-						// on the first entry throws on k - 1.
+						// yPoints falls as the factor rises, so the first entry less than y marks
+						// the upper factor. The scan keeps y between 14 and 344, so k is never 0,
+						// and y = 14 matches no entry and writes nothing.
 						for (int k = 0; k < factorValues.Length; k++)
 						{
 							if (y <= yPoints[k])
